@@ -46,7 +46,6 @@ public static class Engine
         {
             scene.Remove(gone);
             gone.destroyed = true;
-            gone.components.ForEach(c => c.destroyed = true);
         }
         dying.Clear();
         Time.time += Time.deltaTime;

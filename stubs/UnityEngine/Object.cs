@@ -11,8 +11,8 @@ public class Object
     public string name;
     internal bool destroyed;
 
-    // False for null or destroyed objects.
-    public static implicit operator bool(Object o) => o is not null && !o.destroyed;
+    // False for null or destroyed objects; a component goes with its object.
+    public static implicit operator bool(Object o) => o is not null && !(o is Component c ? c.gameObject : o).destroyed;
 
     // Takes effect at the end of the frame.
     public static void Destroy(Object obj) => Engine.dying.Add((GameObject)obj);
