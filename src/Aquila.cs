@@ -150,7 +150,7 @@ public class Aquila : MonoBehaviour
         if(Grounded == true && Input.GetKey(KeyCode.DownArrow)) //crouch
         {
               player.isCrouch = true;
-              // Zeroing speed stops movement while crouched; 3 is written back every other frame,
+              // Zeroing speed stops movement while crouched; any frame without a crouch writes 3 back,
               // overriding the inspector value.
               speed = 0f; 
         }
