@@ -11,11 +11,13 @@ public class Level
     public Transform camera;
 
     // Left to right: the enemy between two EnemyWalls, the pickup, the hero, a gap over the Fall
-    // trigger, the Wall. The floors come last, so the hero hears of their contact last in each step.
+    // trigger, the Wall, on two floors.
     public static Level Build()
     {
         Engine.Clear();
         var level = new Level();
+        Box("Floor", "Floor", -8, -0.5f, 16, 1).layer = GroundLayer;
+        Box("Floor", "Floor", 3, -0.5f, 4, 1).layer = GroundLayer;
         Box("Wall", "Wall", 1.5f, 3, 1, 6).layer = GroundLayer;
         Box("Fall", "Fall", 0.5f, -5, 3, 2).GetComponent<BoxCollider2D>().isTrigger = true;
         Box("Pickup", "Boomerang", -3.5f, 0.25f, 0.5f, 0.5f).AddComponent<DestroyOnContact>();
@@ -75,8 +77,6 @@ public class Level
         cameraObject.AddComponent<CameraFollow>();
         level.camera = cameraObject.transform;
 
-        Box("Floor", "Floor", -8, -0.5f, 16, 1).layer = GroundLayer;
-        Box("Floor", "Floor", 3, -0.5f, 4, 1).layer = GroundLayer;
         return level;
     }
 

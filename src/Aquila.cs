@@ -16,6 +16,7 @@ public class Aquila : MonoBehaviour
     public Aquila player;
     public float fireRate = 1f;
     private float timeToFire;
+    private float speedStore;
 
     public Transform wallGrabPoint;
     private bool canGrab;
@@ -55,6 +56,8 @@ public class Aquila : MonoBehaviour
         anim = GetComponent<Animator>();
         // Stored so gravity can be restored after a wall grab sets it to zero.
         gravStore = rb.gravityScale;
+        // Stored so a crouch, which sets speed to zero, can restore the inspector value.
+        speedStore = speed;
         player = gameObject.GetComponent<Aquila>();
         musicEffect.LevelSong();
         // The hit clip is only played on enemy contact, not when the object loads.
@@ -69,8 +72,8 @@ public class Aquila : MonoBehaviour
     {
 
       // While the wall-jump counter runs, all input is ignored so the push off the wall is not
-      // overwritten by horizontal input.
-      if(wallJumpCounter <= 0)
+      // overwritten by horizontal input; a dead hero takes no input at all.
+      if(wallJumpCounter <= 0 && !isDead)
       {
         float x = Input.GetAxis("Horizontal");
         rb.velocity = new Vector2(x * speed, rb.velocity.y);
@@ -150,14 +153,13 @@ public class Aquila : MonoBehaviour
         if(Grounded == true && Input.GetKey(KeyCode.DownArrow)) //crouch
         {
               player.isCrouch = true;
-              // Zeroing speed stops movement while crouched; any frame without a crouch writes 3 back,
-              // overriding the inspector value.
+              // Zeroing speed stops movement while crouched; any frame without a crouch restores it.
               speed = 0f; 
         }
         else 
         {
             player.isCrouch = false;
-            speed = 3f;
+            speed = speedStore;
         }
 
 
@@ -172,7 +174,6 @@ public class Aquila : MonoBehaviour
             JumpAttack();
         }
 
-        // Checked every frame, so Death runs again each frame once health is at or below zero.
         if(health<=0)
         {
             Death();
@@ -235,15 +236,10 @@ public class Aquila : MonoBehaviour
 
      void OnCollisionEnter2D(Collision2D other)
     {
-        // Grounded follows whatever was touched last, so touching any untagged object mid-air
-        // clears it.
+        // Only the floor sets Grounded; touching anything else leaves it as it was.
         if(other.gameObject.tag == "Floor") //if on the ground
         {
             Grounded = true;
-        }
-        else
-        {
-            Grounded = false;
         }
 
         // Every enemy contact costs one health and plays the hit sound.
@@ -254,9 +250,7 @@ public class Aquila : MonoBehaviour
 
             isHurt = true; //animation plays
 
-            // Knockback runs its whole loop in one frame before yielding, so all force lands at
-            // once.
-            StartCoroutine(player.Knockback(0.1f,0.5f, player.transform.position)); //knockback
+            StartCoroutine(player.Knockback(0.1f,0.5f, other.gameObject.transform.position - player.transform.position)); //knockback
 
         }
         else
@@ -272,16 +266,13 @@ public class Aquila : MonoBehaviour
     }
     
     /// <summary>
-    /// Stay fires per contact, so touching a wall while on the floor can flip Grounded each step.
+    /// Stay fires per contact; only a floor contact sets Grounded, others leave it.
     /// </summary>
     void OnCollisionStay2D(Collision2D other)
     {
         if(other.gameObject.tag == "Floor")
         {
             Grounded = true;
-        } else
-        {
-            Grounded = false;
         }
     }
 
@@ -340,12 +331,10 @@ public class Aquila : MonoBehaviour
         while(knockDur >timer)
         {
             timer += Time.deltaTime;
-            // Force scales with the hero's world position, not a direction, so distance from the
-            // origin changes its strength.
+            // knockbackDir points at the enemy, so x pushes away from it.
             rb.AddForce(new Vector3(knockbackDir.x * -100, knockbackDir.y * knockbackPwr, transform.position.z));
+            yield return 0;
         }
-
-        yield return 0;
 
     }
 

@@ -15,6 +15,12 @@ public class CameraFollow : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // The hero is destroyed when it falls; the camera then stays where it was.
+        if (!player)
+        {
+            return;
+        }
+
         Vector3 temp = transform.position; //camera follow the player
 
         temp.x = player.position.x;

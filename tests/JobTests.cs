@@ -73,6 +73,7 @@ public class JobTests
         Assert.Equal(3, level.enemy.health);
         Level.Play(50, KeyCode.LeftArrow);
         Level.Play(20);
+        // Standing in the EnemyWall must leave Grounded as the floor set it.
         Level.Play(1, KeyCode.Z);
         Assert.Equal(0, level.enemy.health);
         Level.Play(1);
@@ -118,14 +119,18 @@ public class JobTests
         Assert.True(sound.isPlaying && sound.clip == Hero.hit);
         Assert.Equal(-1, level.enemy.dirX);
         float x = HeroAt.x;
-        Level.Play(1, KeyCode.LeftArrow);
-        Assert.True(HeroAt.x > x + 0.5f);
+        Level.Play(3);
+        float pushed = HeroAt.x;
+        Level.Play(1);
+        // Pushed away from the enemy a little in each frame, not all at once.
+        Assert.True(pushed > x && HeroAt.x > pushed && HeroAt.x < x + 0.5f);
     }
 
     [Fact]
     public void DeathStopsTheSongPlaysTheDeathSongOnceAndFreezes()
     {
-        Level.Play(240, KeyCode.LeftArrow);
+        Level.Play(63, KeyCode.LeftArrow);
+        Level.Play(700);
         Assert.True(Anim.GetBool("IsDead"));
         Assert.False(level.music.levMusic.isPlaying);
         var at = HeroAt;
